@@ -295,8 +295,8 @@ public class GameController : MonoBehaviour
             playerData.addLevelData(currentLevelData);
 
             Prefs.Save<PlayerData>("PlayerData", playerData);
-            GameFinishPanel.SetActive(true);
         }
+        GameFinishPanel.SetActive(true);
     }
 
     private void UpdateLevelStars()
