@@ -81,9 +81,8 @@ namespace UnityEngine
 
         internal GameObject Clone()
         {
-            GameObject clone = new GameObject(name);
-            clone.active = active;
-            clone.components.Clear();
+            GameObject clone = (GameObject)MemberwiseClone();
+            clone.components = new List<Component>();
             foreach (Component component in components)
             {
                 Component copy = component.Copy();
