@@ -35,6 +35,7 @@ public class Player
         Application.quitting = false;
         PlayerPrefs.Load();
         Time.timeScale = 1;
+        Time.time = 0;
         LoadScene("MainScene");
     }
 
