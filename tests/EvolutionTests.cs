@@ -42,6 +42,7 @@ public class EvolutionTests : PlayerTest
     public void PlayingALevelToItsEndSavesItsStarsAndUnlocksTheNext()
     {
         Do("ActionGameEvolution", "ActionSelected 1");
+        Assert.DoesNotContain("GameOverPanel", Do("wait 61"));
         Assert.Equal("1", Shown("TopPanelLevel/TextLevel"));
         Assert.Equal("0/12", Shown("TopPanelProgress/TextProgress"));
         Assert.Matches("^<flag_(english|romanian)>$", Shown("WordFlag"));

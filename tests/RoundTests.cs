@@ -36,6 +36,7 @@ public class RoundTests : PlayerTest
         }
         // Shown once a second, after the second is taken: 120 at the most, then 119.
         Assert.Equal(119, most);
+        Assert.DoesNotContain("GameOverPanel", Do("wait 121"));
         Assert.Contains("== MainScene ==", Do("ActionGameContinue"));
     }
 
@@ -52,6 +53,7 @@ public class RoundTests : PlayerTest
         Assert.StartsWith("to ", Shown("VariantButton1/Button/Text"));
         Assert.Equal("{verb}", Shown("TextWordType"));
         Assert.Null(Shown("TextKnownWords"));
+        Assert.DoesNotContain("GameOverPanel", Do("wait 61"));
         Answer(false);
         Assert.Equal("1/12", Shown("TopPanelGramar/Text"));
         for (int i = 1; i < 12; i++)

@@ -83,7 +83,10 @@ public class GameController : MonoBehaviour
         GamePausePanel.SetActive(false);
         GameOverPanel.SetActive(false);
         GameFinishPanel.SetActive(false);
-        StartCoroutine(UpdateTimer());
+        if (AppManager.currentGameMode == AppManager.GameMode.Speed)
+        {
+            StartCoroutine(UpdateTimer());
+        }
         EnableControls(true);
     }
 
@@ -296,6 +299,7 @@ public class GameController : MonoBehaviour
 
             Prefs.Save<PlayerData>("PlayerData", playerData);
         }
+        Time.timeScale = 0;
         GameFinishPanel.SetActive(true);
     }
 
