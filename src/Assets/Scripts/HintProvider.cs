@@ -26,44 +26,34 @@ public class HintProvider
 
     public static string getGramarString(int type)
     {
-        Grammar gt = Grammar.EXP;
         string pos = string.Empty;
         switch (type)
         {
             case 1:
-                gt = Grammar.SUBST;
                 pos = "noun";
                 break;
             case 2:
-                gt = Grammar.VERB;
                 pos = "verb";
                 break;
             case 3:
-                gt = Grammar.ADJ;
                 pos = "adj.";
                 break;
             case 4:
-                gt = Grammar.ADV;
                 pos = "adv.";
                 break;
             case 5:
-                gt = Grammar.PRON;
                 pos = "pron.";
                 break;
             case 6:
-                gt = Grammar.PREP;
                 pos = "prep.";
                 break;
             case 7:
-                gt = Grammar.CONJ;
                 pos = "conj.";
                 break;
             case 8:
-                gt = Grammar.NUM;
                 pos = "numeral";
                 break;
             case 9:
-                gt = Grammar.EXP;
                 pos = "expr.";
                 break;
         }
@@ -74,44 +64,34 @@ public class HintProvider
 
     public static string getGramarText(int type)
     {
-        Grammar gt = Grammar.EXP;
         string pos = string.Empty;
         switch (type)
         {
             case 1:
-                gt = Grammar.SUBST;
                 pos = "Noun";
                 break;
             case 2:
-                gt = Grammar.VERB;
                 pos = "Verb";
                 break;
             case 3:
-                gt = Grammar.ADJ;
                 pos = "Adjective";
                 break;
             case 4:
-                gt = Grammar.ADV;
                 pos = "Adverb";
                 break;
             case 5:
-                gt = Grammar.PRON;
                 pos = "Pronoun";
                 break;
             case 6:
-                gt = Grammar.PREP;
                 pos = "Preposition";
                 break;
             case 7:
-                gt = Grammar.CONJ;
                 pos = "Conjunction";
                 break;
             case 8:
-                gt = Grammar.NUM;
                 pos = "Numeral";
                 break;
             case 9:
-                gt = Grammar.EXP;
                 pos = "Expression";
                 break;
         }
