@@ -21,10 +21,10 @@ public class PlayerData
 
     public LevelData getLevelData(int level)
     {
-        foreach(LevelData level1 in levels)
+        foreach(LevelData levelData in levels)
         {
-            if (level1.level == level)
-                return level1;
+            if (levelData.level == level)
+                return levelData;
         }
 
         return null;

@@ -49,8 +49,8 @@ public class UiController
 
     public static Color GetColor(string colorCode)
     {
-        Color _Colora;
-        ColorUtility.TryParseHtmlString(colorCode, out _Colora);
-        return _Colora;
+        Color color;
+        ColorUtility.TryParseHtmlString(colorCode, out color);
+        return color;
     }
 }

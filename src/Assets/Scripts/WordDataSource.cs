@@ -107,8 +107,8 @@ public class WordDataSource
         {
             while (reader.Read())
             {
-                WordType word = cursorToWordType(cursor);
-                list.Add(word);
+                WordType wordType = cursorToWordType(cursor);
+                list.Add(wordType);
             }
         }
         catch (Exception e)
@@ -161,14 +161,14 @@ public class WordDataSource
 
     private static Word cursorToWord(SqlCursor cursor)
     {
-        Word figureData = new Word();
+        Word dbWord = new Word();
 
-        figureData.wid = cursor.GetInt(0);
+        dbWord.wid = cursor.GetInt(0);
         String word = cursor.GetString(1);
         String trans = cursor.GetString(2);
 
-        figureData.level = cursor.GetInt(3);
-        figureData.type = cursor.GetInt(4);
+        dbWord.level = cursor.GetInt(3);
+        dbWord.type = cursor.GetInt(4);
 
         String pre = cursor.GetString(5);
         String post = cursor.GetString(6);
@@ -176,21 +176,21 @@ public class WordDataSource
         String pre2 = cursor.GetString(7);
         String post2 = cursor.GetString(8);
 
-        String trans1Hint = cursor.GetString(9);
-        String trans2Hint = cursor.GetString(10);
+        String word1Hint = cursor.GetString(9);
+        String word2Hint = cursor.GetString(10);
 
         pre = String.IsNullOrEmpty(pre) ? string.Empty : pre + " ";
         post = String.IsNullOrEmpty(post) ? string.Empty : " " + post;
-        figureData.word =  pre + word + post;
+        dbWord.word =  pre + word + post;
         pre2 = String.IsNullOrEmpty(pre2) ? string.Empty : pre2 + " ";
         post2 = String.IsNullOrEmpty(post2) ? string.Empty : " " + post2;
-        figureData.trans = pre2 + trans + post2;
+        dbWord.trans = pre2 + trans + post2;
 
 
-        figureData.hintWord =  String.IsNullOrEmpty(trans1Hint) ? string.Empty : " " + trans1Hint;
-        figureData.hintTrans =  String.IsNullOrEmpty(trans2Hint) ? string.Empty : " " + trans2Hint;
+        dbWord.hintWord =  String.IsNullOrEmpty(word1Hint) ? string.Empty : " " + word1Hint;
+        dbWord.hintTrans =  String.IsNullOrEmpty(word2Hint) ? string.Empty : " " + word2Hint;
          
-        return figureData;
+        return dbWord;
     }
 
     private static WordType cursorToWordType(SqlCursor cursor)
