@@ -20,7 +20,7 @@ public class GamePracticeController : MonoBehaviour {
 
         foreach (WordType tip in Dictio.instance.words_types)
         {
-            GameObject practice = Object.Instantiate(PracticePrefab, new Vector3(0, 0,-1), Quaternion.identity) as GameObject;
+            GameObject practice = Object.Instantiate(PracticePrefab, new Vector3(0, 0,-1), Quaternion.identity);
             practice.transform.SetParent(ListPanel.transform);
             practice.transform.Find("TextType").GetComponent<Text>().text = tip.typeLabel;
             practice.transform.Find("TextWords").GetComponent<Text>().text = tip.count+" words";

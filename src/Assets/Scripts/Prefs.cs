@@ -27,7 +27,7 @@ public class Prefs {
 
     public static void SaveJson<T>(string name, T instance)
     {
-        if ((object)instance == null)
+        if (instance == null)
         {
             PlayerPrefs.DeleteKey(name);
             return;
@@ -40,7 +40,7 @@ public class Prefs {
 
     public static void SaveBinary<T>(string name, T instance)
     {
-        if ((object)instance == null)
+        if (instance == null)
         {
             PlayerPrefs.DeleteKey(name);
             return;
@@ -57,9 +57,7 @@ public class Prefs {
             return default(T);
         }
 
-        T returnObject = JsonUtility.FromJson<T>(PlayerPrefs.GetString(name));
-
-        return returnObject;
+        return JsonUtility.FromJson<T>(PlayerPrefs.GetString(name));
     }
 
     public static T LoadJson<T>(string name, T defaultObj)
@@ -69,8 +67,6 @@ public class Prefs {
             return defaultObj;
         }
 
-        T returnObject = JsonUtility.FromJson<T>(PlayerPrefs.GetString(name));
-
-        return returnObject;
+        return JsonUtility.FromJson<T>(PlayerPrefs.GetString(name));
     }
 }

@@ -49,13 +49,12 @@ public class GridLayoutController : MonoBehaviour {
 
     public void ResizeLayout()
     {
-        RectTransform panelTransform = this.gridPanel;
-        float panelWidth = ((RectTransform)panelTransform.parent.transform).rect.width;
-        float panelHeight = ((RectTransform)panelTransform.parent.transform).rect.height;
+        float panelWidth = ((RectTransform)gridPanel.parent).rect.width;
+        float panelHeight = ((RectTransform)gridPanel.parent).rect.height;
         float minSize = 0f;
 
         Debug.Log(panelWidth + " " + panelHeight);
-        if (panelWidth < ((RectTransform)panelTransform.parent.transform).rect.height)
+        if (panelWidth < panelHeight)
         {
             minSize = panelWidth;
         }
@@ -65,13 +64,13 @@ public class GridLayoutController : MonoBehaviour {
         }
 
 
-        Vector2 cellSize = new Vector2(Mathf.Min((minSize) / gridWidth, 150f), Mathf.Min((minSize) / gridHeight, 150f));
+        Vector2 cellSize = new Vector2(Mathf.Min(minSize / gridWidth, 150f), Mathf.Min(minSize / gridHeight, 150f));
 
         GetComponent<GridLayoutGroup>().cellSize = cellSize;
 
         
-		panelTransform.sizeDelta = new Vector2(cellSize.x * gridWidth, cellSize.y * gridHeight);
-        Debug.Log(panelTransform.sizeDelta);
+		gridPanel.sizeDelta = new Vector2(cellSize.x * gridWidth, cellSize.y * gridHeight);
+        Debug.Log(gridPanel.sizeDelta);
 
 		foreach (LayoutResizeListener listener in listeners) {
 			listener.CellResize(cellSize);
