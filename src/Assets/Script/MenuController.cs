@@ -58,7 +58,6 @@ public class MenuController : MonoBehaviour
 
     private static string GetStreamingAssetsPath()
     {
-        string path = "jar:file://" + Application.dataPath + "/../com.brivirix.jeweline/";
-        return path;
+        return "jar:file://" + Application.dataPath + "/../com.brivirix.jeweline/";
     }
 }

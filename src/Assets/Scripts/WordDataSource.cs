@@ -234,7 +234,6 @@ public class WordDataSource
     }
     private static string GetStreamingAssetsPath()
     {
-        string asset = "jar:file://" + Application.dataPath +  "!/assets";
-        return asset;
+        return "jar:file://" + Application.dataPath +  "!/assets";
     }
 }
